@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class ItemManager
+{
+	/// <summary>
+	/// Size is TotalItem plus one, so indices 1 to 55 fit.
+	/// </summary>
+	public static int[] UnlockedItem = new int[55 + 1];
+
+	public const int TotalItem = 55;
+}
