@@ -143,7 +143,7 @@ public static class ExtensionMethod
 	/// Runs the action after the delay by tweening a throwaway object's alpha, so no MonoBehaviour
 	/// is needed to host a coroutine.
 	/// </summary>
-	public static void DelayAction(Action act, float delay)
+	public static void DelayAction(this MonoBehaviour mono, Action act, float delay)
 	{
 		GameObject go = new GameObject();
 		LeanTween.alpha(go, 0, delay).setOnComplete(
