@@ -128,7 +128,7 @@ public static class ExtensionMethod
 		renderer.color = color;
 	}
 
-	// Stop PragticleSystems
+	// Stop ParticleSystems
 	public static void StopParticleSystems(this GameObject go)
 	{
 		go.GetComponent<ParticleSystem>().Stop();
@@ -153,12 +153,6 @@ public static class ExtensionMethod
 				// the action throws.
 				GameObject.Destroy(go);
 				act();
-				try
-				{
-				}
-				catch (Exception)
-				{
-				}
 			});
 	}
 }
