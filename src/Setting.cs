@@ -52,7 +52,7 @@ public class Setting : MonoBehaviour
 			buttonList.Add(creditsButton);
 		}
 
-		CheckSOundState();
+		CheckSoundState();
 		CheckMusicState();
 
 	}
@@ -125,7 +125,7 @@ public class Setting : MonoBehaviour
 	public void ClickSound()
 	{
 		SoundManager.instance.SetMuteSFX();
-		CheckSOundState();
+		CheckSoundState();
 	}
 
 	public void ClickMusic()
@@ -134,7 +134,7 @@ public class Setting : MonoBehaviour
 		CheckMusicState();
 	}
 
-	void CheckSOundState()
+	void CheckSoundState()
 	{
 		// The sound manager may not exist yet, so the icon keeps whatever sprite it has.
 		if (SoundManager.instance == null)
