@@ -41,7 +41,7 @@ public class CollectionContainer : MonoBehaviour
             int imageNumber = pageNumber*CollectionScene.instance.imageSlot + i + 1;
 
             // Item 55 is the last one, so the final page stops early with empty slots.
-            if(imageNumber>55){
+            if(imageNumber>ItemManager.TotalItem){
                 return;
             }
 
