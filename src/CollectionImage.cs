@@ -28,7 +28,7 @@ public class CollectionImage : MonoBehaviour
         icon.gameObject.GetRectTransform().LeanColor(Color.black,0);
 
         // Indexed directly by the 1-based item number, so entries up to 55 are read.
-        bool unlocked = ItemManager.UnlockedItem[num]==1?true:false;
+        bool unlocked = ItemManager.UnlockedItem[num]==1;
 
         if(unlocked){
             icon.gameObject.GetRectTransform().LeanColor(Color.white,0);
