@@ -23,15 +23,15 @@ public class CollectionContainer : MonoBehaviour
             collectionImagePrefabs = Resources.Load<GameObject>("Prefabs/UI/CollectionImage");
 
 
-        float startHorizontal = 116;
+        float step = 116;
         
         float backHorizontal = -118;
-        float horizontal = -118;
+        float horizontal = backHorizontal;
 
         float vertical = 71;
 
         int xslot = 3;
-        float numFix = 0;
+        float column = 0;
 
         for(int i=0;i<CollectionScene.instance.imageSlot;i++)
         {
@@ -54,12 +54,12 @@ public class CollectionContainer : MonoBehaviour
 
             // The 116 step is used for both column and row spacing. Three columns sit at x -118,
             // -2 and 114, then x resets and y drops from 71 to -45.
-            horizontal +=startHorizontal;
-            numFix++;
-            if(numFix>=xslot){
-                numFix=0;
+            horizontal +=step;
+            column++;
+            if(column>=xslot){
+                column=0;
                 horizontal = backHorizontal;
-                vertical-=startHorizontal;
+                vertical-=step;
             }
         }
     }
