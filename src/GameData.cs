@@ -123,8 +123,6 @@ public class GameData
             }
         }
 
-        strArray = null;
-
         if (PlayerPrefs.HasKey(UNLOCKED_PACHINKO))
         {
             strArray = PlayerPrefs.GetString(UNLOCKED_PACHINKO).Split(',');
@@ -134,8 +132,6 @@ public class GameData
                 Reg.unlockedPachinkoBG[i] = int.Parse(strArray[i]);
             }
         }
-
-        strArray = null;
 
         if (PlayerPrefs.HasKey(UNLOCKED_EGG_SET))
         {
